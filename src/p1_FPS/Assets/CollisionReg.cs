@@ -26,7 +26,7 @@ public class CollisionReg : MonoBehaviour
     }
 
     private void OnCollisionEnter(Collision other) {
-        if (Collisiontoggle) { CollisonStateMachine(other); }
+        if (Collisiontoggle) { CollisionStateMachine(other); }
     }
 
     void DebugKeys()
@@ -42,7 +42,7 @@ public class CollisionReg : MonoBehaviour
 
     }
 
-    void CollisonStateMachine(Collision other)
+    void CollisionStateMachine(Collision other)
     {
         switch (other.gameObject.tag)
         {
@@ -90,8 +90,8 @@ public class CollisionReg : MonoBehaviour
     }
     private void NextLevel()
     {
-        int currentScene = SceneManager.GetActiveScene().buildIndex + 1;
-        SceneManager.LoadScene(currentScene);
+        int nextScene = SceneManager.GetActiveScene().buildIndex + 1;
+        SceneManager.LoadScene(nextScene);
     }
 
     void EnableMovement()

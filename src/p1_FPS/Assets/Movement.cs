@@ -71,10 +71,10 @@ public class Movement : MonoBehaviour
             RightRotation();
         }
         else {
-            StoprRotation();
+            StopRotation();
         }
     }
-    void StoprRotation( )
+    void StopRotation( )
     {
         Pr_Lthrust.Stop();
         Pr_Rthrust.Stop();
