@@ -24,7 +24,7 @@ public class Oscillation : MonoBehaviour
         }
         float cycles = Time.time / period; // continuing growing over time
 
-        float rawsinWave = Mathf.Sin(cycles * tau); //goes form -1 to 1
+        float rawsinWave = Mathf.Sin(cycles * tau); //goes from -1 to 1
         Vector3 Offset =  MoveVector * MoveFactor;
 
         MoveFactor = (rawsinWave + 1f) / 2f;
